@@ -1,6 +1,16 @@
 namespace Shared
 {
     /// <summary>
+    /// The kinds of launch message that the receiver sends over the pipe.
+    /// </summary>
+    public enum ReceiverSspIpcMessageType
+    {
+        SessionLaunchProgress,
+        SessionLaunchError,
+        SessionLaunchComplete
+    }
+
+    /// <summary>
     /// Deserialized first so the message type can be checked before the full payload is used.
     /// </summary>
     public class NamedPipeBaseMessage
