@@ -35,6 +35,13 @@ namespace DesktopLock
         {
             Tracer.DesktopLock.Trace("ShowDesktopLockUI");
 
+            // A window made by an earlier call belongs to that call's thread, so it is shown there.
+            if (mainWindow != null)
+            {
+                mainWindow.Dispatcher.Invoke(() => mainWindow.Show());
+                return;
+            }
+
             // The window is created and owned by this thread; WPF needs an STA thread with its own
             // dispatcher loop, and Dispatcher.Run keeps it alive until shut down.
             Thread t = new Thread(() =>
