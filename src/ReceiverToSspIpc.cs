@@ -85,29 +85,25 @@ namespace DesktopLock
                         if (!WinApi.GetNamedPipeClientProcessId(namedPipeClientHandle, ref clientProcessId))
                         {
                             Tracer.DesktopLock.Error($"Failed to get client process id for named pipe client handle: {namedPipeClientHandle}");
+                            server.Dispose();
                             return;
                         }
 
                         // Not awaited, so this task ends here and the read loop continues on its
-                        // own.
+                        // own; it owns the server from here and disposes it.
                         ValidateClientAndProcessRequest(server, namedPipeClientHandle, clientProcessId);
                     }
                     catch (Exception ex)
                     {
                         Tracer.DesktopLock.Error($"Exception occurred in named pipe server loop : {ex}.");
+                        server?.Dispose();
+                        Tracer.DesktopLock.Trace("SelfService named pipe server instance disposed off successfully.");
                     }
                 });
             }
             catch (Exception ex)
             {
                 Tracer.DesktopLock.Error($"Exception while creating named pipe server: {ex}.");
-            }
-            finally
-            {
-                // Runs as soon as the task is queued, usually before the server variable is
-                // assigned.
-                server?.Dispose();
-                Tracer.DesktopLock.Trace("SelfService named pipe server instance disposed off successfully.");
             }
         }
 
@@ -183,7 +179,10 @@ namespace DesktopLock
             {
                 // Any failure, such as an exited process or access denied on MainModule, counts as
                 // invalid.
-                isClientValid = FileSignatureVerifier.GetFileSignatureVerifier(System.Diagnostics.Process.GetProcessById(clientProcessId).MainModule.FileName, SignatureVerificationEntity.Receiver).IsObrotroSigned();
+                using (var clientProcess = System.Diagnostics.Process.GetProcessById(clientProcessId))
+                {
+                    isClientValid = FileSignatureVerifier.GetFileSignatureVerifier(clientProcess.MainModule.FileName, SignatureVerificationEntity.Receiver).IsObrotroSigned();
+                }
             }
             catch (Exception ex)
             {
