@@ -210,15 +210,15 @@ namespace DesktopLock
                 {
                     case ReceiverSspIpcMessageType.SessionLaunchProgress:
                         Tracer.DesktopLock.Trace("Session launch progress update message received:" + clientMessage + ".");
-                        DesktopLockUIHandler.ProcessReceiverProgressInfo((ReceiverToSspIpcMessage)message);
+                        DesktopLockUIHandler.ProcessReceiverProgressInfo(message);
                         return ReceiverSspIpcMessageType.SessionLaunchProgress.ToString();
                     case ReceiverSspIpcMessageType.SessionLaunchComplete:
                         Tracer.DesktopLock.Trace("Session launch progress update complete message received:" + clientMessage + ".");
-                        DesktopLockUIHandler.ProcessReceiverProgressInfo((ReceiverToSspIpcMessage)message);
+                        DesktopLockUIHandler.ProcessReceiverProgressInfo(message);
                         return ReceiverSspIpcMessageType.SessionLaunchComplete.ToString();
                     case ReceiverSspIpcMessageType.SessionLaunchError:
                         Tracer.DesktopLock.Trace("Session launch progress update complete message received:" + clientMessage + ".");
-                        DesktopLockUIHandler.ProcessReceiverProgressInfo((ReceiverToSspIpcMessage)message);
+                        DesktopLockUIHandler.ProcessReceiverProgressInfo(message);
                         return ReceiverSspIpcMessageType.SessionLaunchError.ToString();
                     default:
                         return ReceiverSspIpcMessageType.SessionLaunchError.ToString();
